@@ -37,10 +37,10 @@ public static class Game
         output.Split('\n').Last(l => l.StartsWith(name + ": ")).Substring(name.Length + 2).TrimEnd('\r');
 
     /// <summary>
-    /// The position in the last line that shows the named object.
+    /// The position (or with "rot", the rotation) in the last line that shows the named object.
     /// </summary>
-    public static Vector3 At(string output, string name) {
-        var v = Line(output, name).Split(" at (")[1].Split(')')[0].Split(", ").Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+    public static Vector3 At(string output, string name, string what = "at") {
+        var v = Line(output, name).Split($" {what} (")[1].Split(')')[0].Split(", ").Select(n => float.Parse(n, CultureInfo.InvariantCulture)).ToArray();
         return new Vector3(v[0], v[1], v[2]);
     }
 }
