@@ -59,15 +59,14 @@ public static class Program
         Input.Set(new KeyCode[0], new KeyCode[0], Vector2.zero);
     }
 
-    // A click or an edit is handled in a frame of its own, as the event system does.
-    private static void Play(Action action) {
+    // A click or an edit is handled in a frame of its own, after the scripts' Updates, as the event system does.
+    private static void Play(Action action) => Engine.Frame(() => {
         try {
             action();
         } catch (Exception e) {
             Debug.LogException(e);
         }
-        Engine.Frame();
-    }
+    });
 
     private static T Active<T>(string name) where T : Component {
         var found = Engine.objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);

@@ -30,7 +30,11 @@ namespace UnityEngine
             Frame();
         }
 
-        public static void Frame() {
+        /// <summary>
+        /// One frame: collisions, Start, Update, then the host's events (clicks, edits), then what
+        /// was destroyed goes and a loaded scene opens.
+        /// </summary>
+        public static void Frame(Action events = null) {
             Physics.Step();
             var behaviours = Running();
             foreach (var b in behaviours.Where(b => !b.started)) {
@@ -38,6 +42,7 @@ namespace UnityEngine
                 Send(b, "Start");
             }
             foreach (var b in Running().Intersect(behaviours)) Send(b, "Update");
+            events?.Invoke();
             foreach (var obj in destroyed.OfType<GameObject>()) Remove(obj);
             destroyed.Clear();
             if (sceneToLoad != null) {

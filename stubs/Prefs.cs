@@ -14,7 +14,7 @@ namespace UnityEngine
     {
         private static Dictionary<string, string> prefs;
 
-        private static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "orienteering", "prefs.json");
+        private static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "orienteering", "prefs.json");
 
         private static Dictionary<string, string> Prefs =>
             prefs ??= File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
