@@ -18,8 +18,6 @@ public class visibilityZoneScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Clears every saved PlayerPrefs value each time this zone starts.
-        PlayerPrefs.DeleteAll();
         startSizeX = gameObject.transform.localScale.x;
         startSizeZ = gameObject.transform.localScale.z;
         // The grown size is twice the size set in the scene on each horizontal axis.

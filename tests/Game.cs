@@ -14,6 +14,14 @@ public static class Game
 {
     public static readonly string Data = Path.Combine(Path.GetTempPath(), "orienteering-tests-" + Environment.ProcessId);
 
+    /// <summary>
+    /// From the main menu to the end screen: each landmark hooked in turn from Rucava and answered right.
+    /// </summary>
+    public static readonly string[] ToEnd = {
+        "click Rucava", "press E", "wait 70", "click Answer1", "hold D 75", "wait 60", "press E", "wait 40", "click True",
+        "hold D 75", "wait 60", "press E", "wait 40", "click Answer2", "hold D 75", "wait 60", "press E", "wait 40", "click False", "wait 1",
+    };
+
     static Game() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", Data);
 
     public static string Play(string scene, params string[] commands) {

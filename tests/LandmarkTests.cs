@@ -5,9 +5,7 @@ using Xunit;
 
 public class LandmarkTests
 {
-    private static readonly string[] ToFirstQuestion = { "click Rucava", "press E", "wait 70" };
-
-    private static string Play(params string[] commands) => Game.Play("MainMenu", ToFirstQuestion.Concat(commands).ToArray());
+    private static string Play(params string[] commands) => Game.Play("MainMenu", Game.ToEnd.Take(3).Concat(commands).ToArray());
 
     [Fact]
     public void LabelsShowTheHintNearbyAndFaceAwayFromThePlayer() {
@@ -33,7 +31,7 @@ public class LandmarkTests
 
     [Fact]
     public void RightAnswerResumesAndGrowsTheZoneAtThePlayer() {
-        var output = Play("click Answer1", "show");
+        var output = Play("click Answer1", "wait 1", "show");
         Assert.DoesNotContain("QuestionText", output);
         Assert.Contains("Baznīca: mesh Right", output);
         Assert.Contains("Label: \"Baznīca\" at", output);
