@@ -118,7 +118,7 @@ namespace UnityEngine
         public static float GetAxis(string axisName) => axisName switch {
             "Mouse X" => mouse.x,
             "Mouse Y" => mouse.y,
-            _ => GetAxisRaw(axisName),
+            _ => 0,
         };
     }
 

@@ -71,7 +71,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public new string name { get => gameObject.name; set => gameObject.name = value; }
+        public new string name => gameObject.name;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         internal virtual Component Copy() => (Component)MemberwiseClone();
     }
