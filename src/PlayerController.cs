@@ -217,7 +217,8 @@ public class PlayerController : MonoBehaviour
         }
 
 
-        if (TestInputDownJump()) {
+        // A fresh press: jump held since the throw neither cancels the pull nor undoes an arrival.
+        if (Input.GetButtonDown("Jump")) {
             // cancelling the hookshot on jump
             completedHookshot = false;
             

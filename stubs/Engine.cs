@@ -108,6 +108,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetButton(string buttonName) => buttonName == "Jump" && GetKey(KeyCode.Space);
+        public static bool GetButtonDown(string buttonName) => buttonName == "Jump" && GetKeyDown(KeyCode.Space);
 
         public static float GetAxisRaw(string axisName) => axisName switch {
             "Horizontal" => (GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.A) ? 1 : 0),

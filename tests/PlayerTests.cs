@@ -53,6 +53,7 @@ public class PlayerTests
         var jumped = Game.Play("MainMenu", "click Rucava", "press E", "wait 25", "press Space", "show", "wait 10", "show");
         Assert.True(Travel(jumped) > Travel(cancelled) + 3);
         Assert.DoesNotContain("QuestionText", jumped);
+        Assert.Contains("QuestionText", Game.Play("MainMenu", "click Rucava", "press E", "wait 10", "hold Space 60", "show"));
     }
 
     [Fact]
