@@ -26,7 +26,7 @@ public class highscoreTable : MonoBehaviour
 
     private void loadHighscores() {
 
-        Highscores highscores = JsonUtility.FromJson<Highscores>(PlayerPrefs.GetString("highscoreTable"));
+        Highscores highscores = JsonUtility.FromJson<Highscores>(PlayerPrefs.GetString("highscoreTable", "{}"));
 
         // Swaps whenever entry j's time is greater than entry i's. After both loops the list is
         // ascending, fewest minutes first.

@@ -19,7 +19,7 @@ namespace UnityEngine
         private static Dictionary<string, string> Prefs =>
             prefs ??= File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
 
-        public static string GetString(string key) => Prefs.TryGetValue(key, out var value) ? value : "";
+        public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out var value) ? value : defaultValue;
         public static void SetString(string key, string value) => Prefs[key] = value;
         public static void DeleteAll() => Prefs.Clear();
 
