@@ -104,7 +104,7 @@ public class OptionsMenuManager : MonoBehaviour
         TMP_InputField sensitivity = sensField.GetComponent<TMP_InputField>();
         // float.Parse throws on text that is not a number, and then the sensitivity keeps its old
         // value.
-        gameObject.GetComponent<QuestionManagerScript>().player.GetComponent<PlayerController>().mouseSensitivity = float.Parse(sensitivity.text.ToString());
+        gameObject.GetComponent<QuestionManagerScript>().player.GetComponent<PlayerController>().mouseSensitivity = float.Parse(sensitivity.text);
     }
 
     

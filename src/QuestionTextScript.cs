@@ -28,9 +28,9 @@ public class QuestionTextScript : MonoBehaviour
             // Rounded and kept in 1..10. With zone width 100, a distance of 25 shows 5. This value
             // is also what the question adds to the clock.
             distance = Mathf.Clamp(Mathf.Round(Vector3.Distance(gameManager.GetComponent<QuestionManagerScript>().visibilityZone.gameObject.transform.position, gameObject.transform.parent.gameObject.transform.position + new Vector3(0, 2.5f, 0)) / amountOfMinutes * 10), 1, 10);
-            textMesh.text = parentName.ToString() + "\n" + distance.ToString() + " min.";
+            textMesh.text = parentName + "\n" + distance.ToString() + " min.";
         } else {
-            textMesh.text = parentName.ToString();
+            textMesh.text = parentName;
         }
         
     }

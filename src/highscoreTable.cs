@@ -114,7 +114,7 @@ public class highscoreTable : MonoBehaviour
     public void addEntry() {
         TMP_InputField name = nameField.GetComponent<TMP_InputField>();
 
-        AddHighscoreEntry(minutes, name.text.ToString());
+        AddHighscoreEntry(minutes, name.text);
 
         Destroy(button);
     }
